@@ -6,7 +6,6 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 
 public static class SongHost {
@@ -18,32 +17,32 @@ public static class SongHost {
 			while(true)
 			{
 				TcpClient client = await listener.AcceptTcpClientAsync();
-				_ = Task.Run(() => serve(client, folder));
+				_ = serve(client, folder);
 			}
 		});
 		return listener;
 	}
 
-	private static void serve(TcpClient client, string folder)
+	private static async Task serve(TcpClient client, string folder)
 	{
 		using(client)
 		using(NetworkStream stream = client.GetStream())
 		{
 			StreamReader reader = new StreamReader(stream);
-			string[] request = (reader.ReadLine() ?? "").Split(' ');
-			while(!string.IsNullOrEmpty(reader.ReadLine())) { }
+			string[] request = (await reader.ReadLineAsync() ?? "").Split(' ');
+			while(!string.IsNullOrEmpty(await reader.ReadLineAsync())) { }
 			string file = request.Length > 1 ? Path.Combine(folder, Path.GetFileName(request[1])) : "";
 			if(!file.EndsWith(".mp3") || !File.Exists(file))
 			{
-				stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 404 Not Found\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
+				await stream.WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 404 Not Found\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
 				return;
 			}
 			byte[] song = File.ReadAllBytes(file);
-			stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: audio/mpeg\r\nContent-Length: " + song.Length + "\r\nConnection: close\r\n\r\n"));
+			await stream.WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: audio/mpeg\r\nContent-Length: " + song.Length + "\r\nConnection: close\r\n\r\n"));
 			for(int sent = 0; sent < song.Length; sent += 2048)
 			{
-				stream.Write(song, sent, System.Math.Min(2048, song.Length - sent));
-				Thread.Sleep(50);
+				await stream.WriteAsync(song, sent, System.Math.Min(2048, song.Length - sent));
+				await Task.Delay(50);
 			}
 		}
 	}
