@@ -120,6 +120,7 @@ public class BP_Control : MonoBehaviour {
         // Shift the start by the paused duration so progress and end timing resume in place:
         // started at 10, paused at 40, resumed at 55 gives 25.
         startSongTime = startSongTime + Time.time - pauseTime;
+        _Pause.SetActive(false);
 
         _ContainPad.SetActive(true);
         _ContainTap.SetActive(true);
@@ -133,7 +134,7 @@ public class BP_Control : MonoBehaviour {
 
 
     public void gainScore() {
-        successTap++; combo++;
+        successTap++; combo++; totalTap++;
         int multi = 1, base_score=0;
 
         // Checked after the increment, so the tenth hit in a row is the first at double
@@ -157,6 +158,7 @@ public class BP_Control : MonoBehaviour {
 
     public void onMiss() {
         combo = 0;
+        totalTap++;
     }
 
     void theGameEnd() {

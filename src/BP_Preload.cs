@@ -83,8 +83,6 @@ public class BP_Preload : MonoBehaviour {
 
 	public void whenAZombieDie(GameObject thatZom)
 	{
-		//next Zom
-		orderToAppear++;
 		// A dead zombie is reused for the next beat; once beats run out it stays inactive.
 		if(orderToAppear < theBeat.Length)
 		{
@@ -93,6 +91,8 @@ public class BP_Preload : MonoBehaviour {
 			thatZom.transform.localPosition = thePositionForZ(orderToAppear);
 			thatZom.SetActive(true);
 		}
+		//next Zom
+		orderToAppear++;
 	}
 
 	private Vector3 thePositionForZ(int orderInBeat)

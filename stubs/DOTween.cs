@@ -24,12 +24,13 @@ namespace DG.Tweening
 			Engine.run(null, tween(duration, t => target.position = from + (endValue - from) * t));
 		}
 
+		// Ends on the frame that a WaitForSeconds of the same duration ends on.
 		private static IEnumerator tween(float duration, Action<float> apply)
 		{
-			float start = Time.time;
-			for(float t = 0; t < 1; t = Math.Min(1, (Time.time - start) / duration))
+			float end = Time.time + duration;
+			while(Time.time < end - 0.0001f)
 			{
-				apply(t);
+				apply(1 - (end - Time.time) / duration);
 				yield return null;
 			}
 			apply(1);

@@ -130,8 +130,10 @@ namespace UnityEngine
 			foreach(MonoBehaviour m in behaviours()) call(m, "Update");
 			foreach(var r in due)
 			{
-				if(r.owner != null && !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
-				else if(r.ready()) { routines.Remove(r); run(r.owner, r.body); }
+				int at = routines.IndexOf(r);
+				Func<bool> ready = r.owner != null && !r.owner.gameObject.activeInHierarchy ? null : r.ready() ? next(r.body) : r.ready;
+				if(ready == null) routines.RemoveAt(at);
+				else routines[at] = (r.owner, r.body, ready);
 			}
 			clicks.Clear();
 			Input.down = Input.up = null;
@@ -144,18 +146,25 @@ namespace UnityEngine
 			return scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 		}
 
-		// Runs a coroutine up to its next yield; an owner of null (a tween) runs whatever is active.
+		// Starts a coroutine; one whose owner is made inactive stops, and an owner of null (a tween)
+		// runs whatever is active. Coroutines resume in the order they were started.
 		internal static void run(Component owner, IEnumerator routine)
 		{
-			if(!routine.MoveNext()) return;
-			Func<bool> ready = () => true;
+			Func<bool> ready = next(routine);
+			if(ready != null) routines.Add((owner, routine, ready));
+		}
+
+		// Runs a coroutine up to its next yield, and tells when it may go on; null when it has ended.
+		private static Func<bool> next(IEnumerator routine)
+		{
+			if(!routine.MoveNext()) return null;
 			if(routine.Current is WaitForSeconds w)
 			{
 				float until = Time.time + w.seconds - 0.0001f;
-				ready = () => Time.time >= until;
+				return () => Time.time >= until;
 			}
-			else if(routine.Current is WWW www) ready = () => www.isDone;
-			routines.Add((owner, routine, ready));
+			if(routine.Current is WWW www) return () => www.isDone;
+			return () => true;
 		}
 
 		internal static void call(Component c, string method, object value = null)
