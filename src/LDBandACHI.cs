@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,33 +7,26 @@ using UnityEngine;
 public class LDBandACHI : MonoBehaviour {
 	public void showTheLeaderBoard()
 	{
-		if(Social.localUser.authenticated)
-		{
-			Social.ShowLeaderboardUI();
-		}
-		else
-		{
-			Social.localUser.Authenticate((bool success) => {
-				if(success)
-				{
-					Social.ShowLeaderboardUI();
-				}
-			});
-		}
+		signInThen(Social.ShowLeaderboardUI);
 	}
 
 	public void showAchievement()
 	{
+		signInThen(Social.ShowAchievementsUI);
+	}
+
+	private void signInThen(Action show)
+	{
 		if(Social.localUser.authenticated)
 		{
-			Social.ShowAchievementsUI();
+			show();
 		}
 		else
 		{
 			Social.localUser.Authenticate((bool success) => {
 				if(success)
 				{
-					Social.ShowAchievementsUI();
+					show();
 				}
 			});
 		}

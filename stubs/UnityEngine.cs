@@ -297,7 +297,7 @@ namespace UnityEngine
 		{
 			string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
 			string found = Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault();
-			return found == null ? null : new TextAsset { name = path, text = File.ReadAllText(found) };
+			return found == null ? null : new TextAsset { text = File.ReadAllText(found) };
 		}
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
