@@ -127,7 +127,7 @@ namespace UnityEngine
 			foreach(MonoBehaviour m in live.Where(m => !m.started)) { m.started = true; call(m, "Start"); }
 			touchTriggers();
 			foreach(GameObject g in clicks.Where(g => g.activeInHierarchy)) g.SendMessage("OnMouseDown");
-			foreach(MonoBehaviour m in behaviours()) call(m, "Update");
+			foreach(MonoBehaviour m in behaviours().Where(m => m.started)) call(m, "Update");
 			foreach(var r in due)
 			{
 				int at = routines.IndexOf(r);
