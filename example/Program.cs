@@ -39,7 +39,6 @@ public static class Game {
 	// A new run: PlayerPrefs read again from their file, level 0 loaded and its first frame run.
 	public static string boot()
 	{
-		CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		Engine.levels = Levels.all();
 		Engine.quit = false;
 		PlayerPrefs.reset();
@@ -71,7 +70,7 @@ public static class Game {
 			Input.up = key;
 			run(1);
 		}
-		else if(word[0] == "wait" && float.TryParse(word.Last(), out float seconds))
+		else if(word[0] == "wait" && float.TryParse(word.Last(), NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
 		{
 			run((int)Math.Round(seconds / Engine.step));
 		}
@@ -112,11 +111,11 @@ public static class Game {
 			string s = g.name;
 			if(g.GetComponent<Text>() != null) s += " \"" + g.GetComponent<Text>().text + "\"";
 			if(g.GetComponent<GUIText>() != null) s += " \"" + g.GetComponent<GUIText>().text + "\"";
-			if(g.GetComponent<RectTransform>() != null && g.GetComponent<Text>() == null) s += " [" + g.GetComponent<RectTransform>().sizeDelta.x.ToString("0") + "]";
+			if(g.GetComponent<RectTransform>() != null && g.GetComponent<Text>() == null) s += " [" + g.GetComponent<RectTransform>().sizeDelta.x.ToString("0", CultureInfo.InvariantCulture) + "]";
 			if(g.GetComponent<LineRenderer>() != null) s += " <" + g.GetComponent<LineRenderer>().positionCount + " points>";
-			if(g.tag == "Zombie") s += " at x " + g.transform.position.x.ToString("0.0") + " z " + g.transform.position.z.ToString("0.0");
+			if(g.tag == "Zombie") s += " at x " + g.transform.position.x.ToString("0.0", CultureInfo.InvariantCulture) + " z " + g.transform.position.z.ToString("0.0", CultureInfo.InvariantCulture);
 			shown.Add(s);
 		}
-		return Engine.levels[Engine.loaded].Key + " " + Time.time.ToString("0.00") + "s: " + string.Join(", ", shown);
+		return Engine.levels[Engine.loaded].Key + " " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + "s: " + string.Join(", ", shown);
 	}
 }

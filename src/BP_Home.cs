@@ -114,6 +114,7 @@ public class BP_Home : MonoBehaviour {
 			//check again
 			checkTheList();
 		}
+		connection.Dispose();
 	}
 	void Update ()
 	{

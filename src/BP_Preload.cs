@@ -3,6 +3,7 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Reads the beat times for the picked song and keeps a fixed pool of 20 zombies recycled across
@@ -36,8 +37,8 @@ public class BP_Preload : MonoBehaviour {
 		theBeat = new float[customBeat.Count];
 		for(int cb = 0; cb < customBeat.Count; cb++)
 		{
-			// Lines that fail to parse leave 0 in that slot.
-			float.TryParse((string)customBeat[cb], out theBeat[cb]);
+			// Lines that fail to parse leave 0 in that slot; times are read with a dot for decimals on any device.
+			float.TryParse((string)customBeat[cb], NumberStyles.Float, CultureInfo.InvariantCulture, out theBeat[cb]);
 		}
 		//calculate move speed
 		float totalDist = firstOrbPosi - padZ;

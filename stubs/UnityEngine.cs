@@ -360,5 +360,10 @@ namespace UnityEngine
 			using NLayer.MpegFile mp3 = new NLayer.MpegFile(new MemoryStream(bytes));
 			return new AudioClip { length = (float)mp3.Duration.TotalSeconds };
 		}
+
+		public void Dispose()
+		{
+			bytes = null;
+		}
 	}
 }

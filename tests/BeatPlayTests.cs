@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -49,10 +50,14 @@ public class BeatPlayTests {
 		}
 	}
 
-	[Fact]
-	public void loadingReadsTheBeatMapPlacesTwentyZombiesThenShowsReady()
+	// Also on a device whose culture writes decimals with a comma.
+	[Theory, InlineData(""), InlineData("de-DE")]
+	public void loadingReadsTheBeatMapPlacesTwentyZombiesThenShowsReady(string culture)
 	{
-		load();
+		CultureInfo was = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo(culture);
+		try { load(); }
+		finally { CultureInfo.CurrentCulture = was; }
 		Assert.NotNull(Run.find("Pregame"));
 		Assert.Null(Run.find("Loading"));
 		Assert.InRange(Run.find("BeatControl").GetComponent<AudioSource>().clip.length, 12, 12.2f);
