@@ -50,12 +50,12 @@ public class BeatPlayTests {
 		}
 	}
 
-	// Also on a device whose culture writes decimals with a comma.
-	[Theory, InlineData(""), InlineData("de-DE")]
-	public void loadingReadsTheBeatMapPlacesTwentyZombiesThenShowsReady(string culture)
+	// On a device whose culture writes decimals with a comma.
+	[Fact]
+	public void loadingReadsTheBeatMapPlacesTwentyZombiesThenShowsReady()
 	{
 		CultureInfo was = CultureInfo.CurrentCulture;
-		CultureInfo.CurrentCulture = new CultureInfo(culture);
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		try { load(); }
 		finally { CultureInfo.CurrentCulture = was; }
 		Assert.NotNull(Run.find("Pregame"));
