@@ -196,17 +196,17 @@ public class BP_Control : MonoBehaviour {
         txtScore.text = "KỶ LỤC MỚI: " + theScore;
 
         string keyBest = "BEST_SCORE_" + PlayerPrefs.GetInt("BEAT_SONGPICK").ToString();
-        bool theuncheck = true; int bestscore = 0;
+        bool noRecord = true; int bestscore = 0;
 
         // A missing or zero best counts as no record, so the score is stored and no old best is
         // shown.
         if (PlayerPrefs.HasKey(keyBest)) {
             bestscore = PlayerPrefs.GetInt(keyBest);
             if (bestscore > 0)
-                theuncheck = false;
+                noRecord = false;
         }
 
-        if (theuncheck) {
+        if (noRecord) {
             PlayerPrefs.SetInt(keyBest, theScore);
             txtBest.text = string.Empty;
         }

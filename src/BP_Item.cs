@@ -8,14 +8,14 @@ using UnityEngine.UI;
 public class BP_Item : MonoBehaviour {
 	public int myID;
 	public Text songName;
-	private bool notavai = true;
+	private bool notAvailable = true;
 	public Image dIcon;
 	public BP_Home hControl;
 	public Color[] dsColor;
 
 	public void SetMeUp(bool needDownload)
 	{
-		notavai = needDownload;
+		notAvailable = needDownload;
 		if(needDownload)
 		{
 			// Narrower text (410 vs 480) leaves room for the download icon shown beside it.
@@ -36,7 +36,7 @@ public class BP_Item : MonoBehaviour {
 	/// </summary>
 	public void pickMe()
 	{
-		if(notavai)
+		if(notAvailable)
 		{
 			hControl.letDownloadThis(myID);
 		}

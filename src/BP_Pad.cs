@@ -14,10 +14,10 @@ public class BP_Pad : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		GameObject marka = other.gameObject;
-		if(marka.tag == zTag)
+		GameObject entered = other.gameObject;
+		if(entered.tag == zTag)
 		{
-			if(aZom == null) aZom = marka;
+			if(aZom == null) aZom = entered;
 		}
 	}
 

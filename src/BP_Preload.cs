@@ -15,7 +15,7 @@ public class BP_Preload : MonoBehaviour {
 	public GameObject[] theZom;
 	public GameObject[] thePool;
 	public GameObject _ContainPool;
-	private int orderToAppear, lastPX;
+	private int orderToAppear, lastLane;
 	public float timeToReachOrb, firstOrbPosi, padZ;
 	public float delayToStart, moveSpeed;
 
@@ -57,9 +57,9 @@ public class BP_Preload : MonoBehaviour {
 
 	IEnumerator loadTheMusic(string fileName)
 	{
-		WWW www2 = new WWW("file://" + fileName);
-		yield return www2;
-		GetComponent<AudioSource>().clip = www2.GetAudioClipCompressed(false, AudioType.MPEG);
+		WWW www = new WWW("file://" + fileName);
+		yield return www;
+		GetComponent<AudioSource>().clip = www.GetAudioClipCompressed(false, AudioType.MPEG);
 		GetComponent<AudioSource>().volume = 1.0f;
 		GetComponent<AudioSource>().spatialBlend = 0.0f;
 		// Play is signalled only after the clip has finished loading.
@@ -102,10 +102,10 @@ public class BP_Preload : MonoBehaviour {
 		float[] sidePosition = {-1.3f, 0.0f, 1.3f};
 		// Places the zombie so it reaches the pad at its beat time plus the start delay.
 		float zPosi = 0 - (moveSpeed * (delayToStart + theBeat[orderInBeat]) + padZ);
-		List<int> _Posi = new List<int>();
+		List<int> lanes = new List<int>();
 		for(int pl = 0; pl < 3; pl++)
 		{
-			_Posi.Add(pl);
+			lanes.Add(pl);
 		}
 		//remove from list
 		if(orderInBeat > 0)
@@ -114,11 +114,11 @@ public class BP_Preload : MonoBehaviour {
 			// the same pad back to back.
 			if(theBeat[orderInBeat] - theBeat[orderInBeat - 1] <= 0.6f)
 			{
-				_Posi.Remove(lastPX);
+				lanes.Remove(lastLane);
 			}
 		}
-		lastPX = _Posi[UnityEngine.Random.Range(0,_Posi.Count)];
-		Vector3 zomPosi = new Vector3(sidePosition[lastPX], 0.0f, zPosi);
+		lastLane = lanes[UnityEngine.Random.Range(0,lanes.Count)];
+		Vector3 zomPosi = new Vector3(sidePosition[lastLane], 0.0f, zPosi);
 		return zomPosi;
 	}
 }

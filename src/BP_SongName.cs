@@ -14,7 +14,7 @@ public class BP_SongName : MonoBehaviour {
 	/// </summary>
 	public void callToShow(float dlTime)
 	{
-		string[] tenBM = {
+		string[] songNames = {
 			"Gạt đi nước mắt - Noo Phước Thịnh",
 			"Hold me tonight - Noo Phước Thịnh",
 			"Thật bất ngờ - Trúc Nhân",
@@ -26,7 +26,7 @@ public class BP_SongName : MonoBehaviour {
 			"My Everything - Giang Hồng Ngọc"
 		};
 		int songPick = PlayerPrefs.GetInt("BEAT_SONGPICK");
-		theName = tenBM[songPick];
+		theName = songNames[songPick];
 		txtName.text = string.Empty;
 		StartCoroutine(takeTheShow(dlTime));
 	}

@@ -26,18 +26,18 @@ public class BP_Zom : MonoBehaviour {
 		StartCoroutine(takeDie(killed));
 	}
 
-	IEnumerator takeDie(bool kl)
+	IEnumerator takeDie(bool killed)
 	{
-		if(kl)
+		if(killed)
 		{
 			// A killed zombie is moved under the pool container at once, out of the running group,
 			// while it plays the fall.
 			transform.parent = pControl._ContainPool.transform;
 			anim.CrossFade(CommonStats.animFall[0]);
-			Vector3 falps = transform.position;
-			falps.y += 0.3f;
-			falps.z -= 1.0f;
-			transform.DOMove(falps, CommonStats.duraFall[0]);
+			Vector3 fallPosi = transform.position;
+			fallPosi.y += 0.3f;
+			fallPosi.z -= 1.0f;
+			transform.DOMove(fallPosi, CommonStats.duraFall[0]);
 			yield return new WaitForSeconds(CommonStats.duraFall[0]);
 		}
 		gameObject.SetActive(false);
