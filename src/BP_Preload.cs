@@ -72,8 +72,7 @@ public class BP_Preload : MonoBehaviour {
 		for(int sz = 0; sz < poolAmount; sz++)
 		{
 			int zEntry = UnityEngine.Random.Range(0,theZom.Length);
-			GameObject bridge = theZom[zEntry];
-			thePool[sz] = (GameObject)Instantiate(bridge, thePositionForZ(sz), Quaternion.identity);
+			thePool[sz] = (GameObject)Instantiate(theZom[zEntry], thePositionForZ(sz), Quaternion.identity);
 			thePool[sz].transform.parent = GetComponent<BP_Control>()._ContainZom.transform;
 			thePool[sz].GetComponent<BP_Zom>().pControl = GetComponent<BP_Preload>();
 			thePool[sz].GetComponent<BP_Zom>().heyYou();
@@ -118,7 +117,6 @@ public class BP_Preload : MonoBehaviour {
 			}
 		}
 		lastLane = lanes[UnityEngine.Random.Range(0,lanes.Count)];
-		Vector3 zomPosi = new Vector3(sidePosition[lastLane], 0.0f, zPosi);
-		return zomPosi;
+		return new Vector3(sidePosition[lastLane], 0.0f, zPosi);
 	}
 }

@@ -38,8 +38,7 @@ public class EDraw : MonoBehaviour {
 			if(str == nameOfGes){
 				XmlNodeList pointsTemp = gestures[i].ChildNodes;
 				for(int j=0;j<pointsTemp.Count;j++){
-					Vector2 point;
-					point = new Vector2();
+					Vector2 point = new Vector2();
 					point.x = (float)Convert.ToDouble(pointsTemp[j].Attributes.GetNamedItem("x").Value);
 					point.y = (float)Convert.ToDouble(pointsTemp[j].Attributes.GetNamedItem("y").Value);
 					points.Add(point); 
@@ -69,8 +68,6 @@ public class EDraw : MonoBehaviour {
 	
 	private Vector3 WorldCoordinateForGesturePoint(Vector3 gesturePoint)
 	{	
-		Vector3 inputPoint = new Vector3(gesturePoint.x,gesturePoint.y,gesturePoint.z);
-		Vector3 worldPosition = Camera.main.ScreenToWorldPoint(inputPoint);
-		return worldPosition;
+		return Camera.main.ScreenToWorldPoint(gesturePoint);
 	}
 }
