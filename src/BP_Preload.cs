@@ -102,7 +102,7 @@ public class BP_Preload : MonoBehaviour {
 		// Places the zombie so it reaches the pad at its beat time plus the start delay.
 		float zPosi = 0 - (moveSpeed * (delayToStart + theBeat[orderInBeat]) + padZ);
 		List<int> lanes = new List<int>();
-		for(int pl = 0; pl < 3; pl++)
+		for(int pl = 0; pl < sidePosition.Length; pl++)
 		{
 			lanes.Add(pl);
 		}

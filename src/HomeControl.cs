@@ -151,7 +151,7 @@ public class HomeControl : MonoBehaviour {
 		// False makes the tutorial return to the menu instead of starting a game.
 		MySettings.howAndPlay = false;
 		_Loading.SetActive(true);
-		Application.LoadLevel("HowTo");
+		Application.LoadLevel(scnHow);
 	}
 
 	public void clickStartGame()
