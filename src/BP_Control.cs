@@ -82,8 +82,7 @@ public class BP_Control : MonoBehaviour {
             if (Time.time < startSongTime + GetComponent<AudioSource>().clip.length) {
                 // Bar width runs from 0 to 1200 with elapsed song time; 60 s into a 120 s clip
                 // gives 600.
-                float pval = (Time.time - startSongTime) * 1200 / GetComponent<AudioSource>().clip.length;
-                progress.sizeDelta = new Vector2(pval, 10);
+                progress.sizeDelta = new Vector2((Time.time - startSongTime) * 1200 / GetComponent<AudioSource>().clip.length, 10);
 
                 if (Input.GetKeyDown(KeyCode.Escape)) {
                     onPause();

@@ -129,8 +129,7 @@ public class BP_Home : MonoBehaviour {
 		if(takingDownload)
 		{
 			// Bar width scales to 720 at progress 1.0, e.g. 0.5 gives 360.
-			float refresh = connection.progress * 720.0f;
-			dProgress.sizeDelta = new Vector2(refresh, 20);
+			dProgress.sizeDelta = new Vector2(connection.progress * 720.0f, 20);
 			if(connection.error != null)
 			{
 				dStatus.text = "lỗi kết nối mạng";

@@ -42,8 +42,7 @@ public class HomeControl : MonoBehaviour {
 		// chosen.
 		if(PlayerPrefs.HasKey(langSave))
 		{
-			int intLang = PlayerPrefs.GetInt(langSave);
-			MySettings.langChoose = intLang;
+			MySettings.langChoose = PlayerPrefs.GetInt(langSave);
 			showMainMenu();
 		}
 		else
